@@ -68,4 +68,12 @@ namespace Zenject
 
         public void FromInstance(TContract instance) => bindings[(typeof(TContract), id)] = instance;
     }
+
+    public abstract class MonoInstaller : MonoBehaviour
+    {
+        [Inject]
+        protected DiContainer Container { get; set; }
+
+        public abstract void InstallBindings();
+    }
 }
