@@ -37,4 +37,33 @@ public class SetHero : MonoBehaviour
 
         _num = num;
     }
+
+    /// <summary>
+    /// The card's button. Picks one of your heroes, then an enemy to duel it; any other click does
+    /// nothing.
+    /// </summary>
+    public void ClickHero()
+    {
+        GameManager gameManager = GameManager.I_gameManager;
+
+        if (!gameManager.canSelected)
+        {
+            return;
+        }
+
+        if (isMyHero)
+        {
+            gameManager.whichSelected = this;
+
+            gameManager.MoveJianTou();
+        }
+        else if (gameManager.whichSelected != null)
+        {
+            gameManager.thatSelected = this;
+
+            gameManager.MoveThatJianTou();
+
+            gameManager.StartCoroutine(gameManager.CompareHero());
+        }
+    }
 }

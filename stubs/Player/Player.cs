@@ -17,7 +17,6 @@ public static class Player
     static readonly List<GameObject> roots = new List<GameObject>();
     static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     static readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>();
-    static InputField nameField;
     static GameInstaller installer;
 
     //what the console has shown
@@ -81,7 +80,6 @@ public static class Player
         mamu.howtoplaypanel = Ui<Image>("howtoplaypanel", canvas).gameObject;
         mamu.howtoplaypanel.SetActive(false);
         Buttons(mamu, "InToGame", "InToHardGame", "OpenView", "CloseView", "ExitGame");
-        nameField = null;
         installer = null;
     }
 
@@ -112,7 +110,7 @@ public static class Player
         gm.yourwulitext = Ui<Text>("yourwulitext", start);
         gm.yourzhilitext = Ui<Text>("yourzhilitext", start);
         gm.shengyutext = Ui<Text>("shengyutext", start);
-        gm.inputField = nameField = Ui<InputField>("inputField", start);
+        gm.inputField = Ui<InputField>("inputField", start);
         gm.yournametytext = gm.inputField.textComponent = Ui<Text>("yournametytext", gm.inputField.transform);
 
         gm.endpanel = Ui<Image>("endpanel", canvas).gameObject;
@@ -198,14 +196,18 @@ public static class Player
             {
                 click();
             }
-            else if (words.Length == 2 && words[0] == "name" && nameField != null)
+            else if (words.Length == 2 && words[0] == "name" && installer != null)
             {
-                nameField.text = words[1];
+                Find<GameManager>().inputField.text = words[1];
+            }
+            else if (words.Length == 2 && installer != null && Card(words[0], words[1]) is SetHero card)
+            {
+                card.ClickHero();
             }
             else
             {
                 Console.WriteLine("  usage: one a line, a button (" + string.Join(", ", buttons.Keys) + ")" +
-                    (nameField != null ? ", or name TEXT" : ""));
+                    (installer != null ? ", name TEXT, my N or enemy N" : ""));
                 continue;
             }
             Show();
@@ -273,6 +275,17 @@ public static class Player
         {
             Walk(t.GetChild(i), now);
         }
+    }
+
+    //the card of the N-th hero, from 1, in your column or the enemy's
+    static SetHero Card(string side, string number)
+    {
+        Transform column = side == "my" ? installer.HeroMon : side == "enemy" ? installer.ThatMon : null;
+        if (column == null || !int.TryParse(number, out int n) || n < 1 || n > column.childCount)
+        {
+            return null;
+        }
+        return column.GetChild(n - 1).GetComponent<SetHero>();
     }
 
     static string Column(Transform column)
