@@ -157,7 +157,7 @@ public class GameManager : MonoBehaviour
     //生成名字  两个
     public string RanndomName()
     {
-        return Static.name1[Random.Range(0, Static.name1.Length)] + Static.name2[Random.Range(0, Static.name1.Length)];
+        return Static.name1[Random.Range(0, Static.name1.Length)] + Static.name2[Random.Range(0, Static.name2.Length)];
     }
     
     //随机生成一个自己的武将
