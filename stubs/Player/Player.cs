@@ -152,7 +152,7 @@ public static class Player
 
     static Transform Root(string name)
     {
-        GameObject go = new GameObject(name, typeof(RectTransform));
+        GameObject go = new GameObject(name);
         roots.Add(go);
         return go.transform;
     }
