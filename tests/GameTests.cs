@@ -108,10 +108,10 @@ public class GameTests
     {
         GameManager gm = Play.Game();
 
-        int army = gm.myArmyNum;
+        int army = gm.myArmyNum, bonus = (int)gm.yearRange();
         Player.Click("ZhengbingButton");
         Player.Click("ChangDay");
-        Assert.InRange(gm.myArmyNum - army, 800, 2000 + 1000);
+        Assert.InRange(gm.myArmyNum - army, 800 + bonus, 1999 + bonus);
         Assert.EndsWith("\n军队人数增加+ " + (gm.myArmyNum - army) + " 人\n公元185年：", gm.downShowText.text);
         Assert.Equal("公元185年", gm.year.text);
 
