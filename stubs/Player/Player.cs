@@ -17,7 +17,7 @@ public static class Player
     static readonly List<GameObject> roots = new List<GameObject>();
     static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
     static readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>();
-    static GameInstaller installer;
+    static GameInstaller installer => Find<GameInstaller>();
 
     //what the console has shown
     static int shownLoads;
@@ -80,7 +80,6 @@ public static class Player
         mamu.howtoplaypanel = Ui<Image>("howtoplaypanel", canvas).gameObject;
         mamu.howtoplaypanel.SetActive(false);
         Buttons(mamu, "InToGame", "InToHardGame", "OpenView", "CloseView", "ExitGame");
-        installer = null;
     }
 
     static void Game()
@@ -124,7 +123,7 @@ public static class Player
         gm.howtoplayimage.gameObject.SetActive(false);
         gm.howtoplay02 = new Sprite { name = "howtoplay02" };
 
-        installer = Script<GameInstaller>("GameInstaller");
+        GameInstaller installer = Script<GameInstaller>("GameInstaller");
         installer.HeroMon = Ui("HeroMon", canvas);
         installer.HeroMon.position = new Vector3(-300, 0, 0);
         installer.ThatMon = Ui("ThatMon", canvas);
