@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
     //我军兵力数量
     public int myArmyNum;
 
-    private int shengyu = 70888888;
+    private int shengyu = 40;
 
     //敌军兵力数量
     public int thatArmyNum = 0;
@@ -139,7 +139,7 @@ public class GameManager : MonoBehaviour
     
     public void InitGame()
     {
-        myArmyNum = 708888888;
+        myArmyNum = 1000;
 
         thatArmyNum = 0;
 

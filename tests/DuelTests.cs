@@ -72,15 +72,25 @@ public class DuelTests
     [Fact]
     public void TroopsBelow800WarnAndBelow0EndTheGame()
     {
-        GameManager gm = Play.At188();
+        GameManager gm = Play.Game();
+        Player.Click("JingLianButton");
+        for (int i = 0; i < 4; i++)
+        {
+            Player.Click("ChangDay");
+        }
 
-        gm.myArmyNum = 900;
-        gm.KissArmy();
+        //the starting troops, never conscripted, lose 160 to 259 a duel in 188
+        for (int duel = 0; duel < 2 && gm.myArmyNum >= 800; duel++)
+        {
+            gm.KissArmy();
+        }
         Assert.EndsWith(" 剩余 " + gm.myArmyNum + " 人  士兵数量不足，请尽快征兵！！！", gm.downShowText.text);
         Assert.False(gm.endpanel.activeSelf);
 
-        gm.myArmyNum = 100;
-        gm.KissArmy();
+        for (int duel = 0; duel < 5 && !gm.endpanel.activeSelf; duel++)
+        {
+            gm.KissArmy();
+        }
         Assert.True(gm.endpanel.activeSelf);
         Assert.Equal("(结束原因：没有士兵了！)", gm.endreason.text);
         Assert.Equal("存活4年   击败数： 0", gm.counttext.text);

@@ -28,6 +28,13 @@ public class GameTests
     {
         GameManager gm = Play.Scene();
 
+        //the 40 free points run out at 100
+        for (int i = 0; i < 41; i++)
+        {
+            Player.Click("Addwuli");
+        }
+        Assert.Equal((100, 60, "剩余点数： 0"), (gm.yourwuli, gm.yourzhili, gm.shengyutext.text));
+
         Player.Click("FuWei");
         Player.Click("Addwuli");
         Player.Click("Addzhili");
