@@ -72,12 +72,7 @@ public class DuelTests
     [Fact]
     public void TroopsBelow800WarnAndBelow0EndTheGame()
     {
-        GameManager gm = Play.Game();
-        Player.Click("JingLianButton");
-        for (int i = 0; i < 4; i++)
-        {
-            Player.Click("ChangDay");
-        }
+        GameManager gm = Play.At188(policy: "JingLianButton");
 
         //the starting troops, never conscripted, lose 160 to 259 a duel in 188
         for (int duel = 0; duel < 2 && gm.myArmyNum >= 800; duel++)

@@ -28,11 +28,11 @@ static class Play
         return gm;
     }
 
-    //conscription from 184 until the first enemies come in 188
-    public static GameManager At188(int nandu = 0)
+    //one policy, conscription unless named, from 184 until the first enemies come in 188
+    public static GameManager At188(int nandu = 0, string policy = "ZhengbingButton")
     {
         GameManager gm = Game(nandu);
-        Player.Click("ZhengbingButton");
+        Player.Click(policy);
         for (int i = 0; i < 4; i++)
         {
             Player.Click("ChangDay");
