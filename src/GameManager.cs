@@ -417,18 +417,16 @@ public class GameManager : MonoBehaviour
 
             thstArmyText.text = "敌军人数：" + thatArmyNum;
 
-            string T = downShowText.text;
-
             // One roll in four recruits the beaten enemy instead of removing it.
             if (Random.Range(0, 4) == 1)
             {
                 if (whichSelected._type == "WuJiang")
                 {
-                    downShowText.text = T + "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text + "，并招降敌将 " + thatSelected.HeroName.text;
+                    downShowText.text += "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text + "，并招降敌将 " + thatSelected.HeroName.text;
                 }
                 else
                 {
-                    downShowText.text = T + "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text + "，并招降敌将 " + thatSelected.HeroName.text;
+                    downShowText.text += "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text + "，并招降敌将 " + thatSelected.HeroName.text;
                 }
 
                 HideJiantou();
@@ -451,11 +449,11 @@ public class GameManager : MonoBehaviour
             {
                 if (whichSelected._type == "WuJiang")
                 {
-                    downShowText.text = T + "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text + ", " + thatSelected.HeroName.text + "败走";
+                    downShowText.text += "\n" + whichSelected.HeroName.text + wujiangString() + thatSelected.HeroName.text + ", " + thatSelected.HeroName.text + "败走";
                 }
                 else
                 {
-                    downShowText.text = T + "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text + ", " + thatSelected.HeroName.text + "败走";
+                    downShowText.text += "\n" + whichSelected.HeroName.text + moushiString() + thatSelected.HeroName.text + ", " + thatSelected.HeroName.text + "败走";
                 }
 
                 DestoryHero(thatSelected);
@@ -479,15 +477,13 @@ public class GameManager : MonoBehaviour
             // the loser is the commander.
             EndPaneShow(whichSelected);
 
-            string T = downShowText.text;
-
             if (thatSelected._type == "WuJiang")
             {
-                downShowText.text = T + "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beiwujiangString();
+                downShowText.text += "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beiwujiangString();
             }
             else
             {
-                downShowText.text = T + "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beimoushiString();
+                downShowText.text += "\n" + whichSelected.HeroName.text + " 被 " + thatSelected.HeroName.text + beimoushiString();
             }
 
             DestoryHero(whichSelected);
@@ -652,13 +648,9 @@ public class GameManager : MonoBehaviour
 
         if (_ranndomNum < 50)
         {
-            bool ok = RandleAHero();
-
-            if (!ok)
+            if (!RandleAHero())
             {
-                string T = downShowText.text;
-
-                downShowText.text = T + "\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
         }
         else if (_ranndomNum < 90)
@@ -669,9 +661,7 @@ public class GameManager : MonoBehaviour
 
             if (!one && tow)
             {
-                string T = downShowText.text;
-
-                downShowText.text = T + "\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
         }
         else
@@ -684,9 +674,7 @@ public class GameManager : MonoBehaviour
 
             if (!one && tow && !tree)
             {
-                string T = downShowText.text;
-
-                downShowText.text = T + "\n谁都没招募到";
+                downShowText.text += "\n谁都没招募到";
             }
         }
     }
@@ -753,8 +741,7 @@ public class GameManager : MonoBehaviour
 
         year.text = "公元" + yearnum + "年" ;
 
-        string s = downShowText.text;
-        downShowText.text = s + "\n公元" + yearnum + "年：";
+        downShowText.text += "\n公元" + yearnum + "年：";
 
         // The log grows 100 units per year. From year 189 on it also scrolls up so the newest line
         // stays visible.
@@ -930,7 +917,7 @@ public class GameManager : MonoBehaviour
     {
         // Example: year 190 gives 10 * 150 * 190 / 185, about 1540, added to the conscription
         // roll.
-        return (yearnum - 180) * 150f * ((float)yearnum / 185f);
+        return (yearnum - 180) * 150f * (yearnum / 185f);
     }
 
     //军队兵力增加 800~2000  
@@ -943,9 +930,7 @@ public class GameManager : MonoBehaviour
 
         myArmyText.text = "我军人数： " + myArmyNum;
 
-        string T = downShowText.text;
-
-        downShowText.text = T + "\n军队人数增加+ " + num + " 人";
+        downShowText.text += "\n军队人数增加+ " + num + " 人";
     }
     //军队兵力减少
     public void KissArmy()
@@ -958,8 +943,6 @@ public class GameManager : MonoBehaviour
 
         myArmyText.text = "我军人数： " + myArmyNum;
 
-        string T = downShowText.text;
-
         // The game ends only below zero. Exactly 0 troops continues with the low-troops warning.
         if (myArmyNum < 0)
         {
@@ -968,11 +951,11 @@ public class GameManager : MonoBehaviour
         }
         else if (myArmyNum < 800)
         {
-            downShowText.text = T + "\n军队人数阵亡 " + num + " 人" + " 剩余 " + myArmyNum + " 人" + "  士兵数量不足，请尽快征兵！！！";
+            downShowText.text += "\n军队人数阵亡 " + num + " 人" + " 剩余 " + myArmyNum + " 人" + "  士兵数量不足，请尽快征兵！！！";
         }
         else
         {
-            downShowText.text = T + "\n军队人数阵亡 " + num + " 人";
+            downShowText.text += "\n军队人数阵亡 " + num + " 人";
         }
 
         // The log grows and scrolls 82 units per duel report.
@@ -991,9 +974,7 @@ public class GameManager : MonoBehaviour
             UpDateAHero(herosetHero);
         }
 
-        string T = downShowText.text;
-
-        downShowText.text = T + "\n我军将领装备提升了！";
+        downShowText.text += "\n我军将领装备提升了！";
     }
 
     public void UpDateAHero(SetHero setHero)
