@@ -404,12 +404,12 @@ public class GameManager : MonoBehaviour
 
         // A win needs (my strength - enemy strength) + 50 >= a roll in [0, 88 + 10 * nandu).
         // Example: 80 vs 70 gives 60, so 61 of 88 rolls win on easy and 61 of 98 on hard.
-        int num = whichSelected._num - thatSelected._num;
+        int diff = whichSelected._num - thatSelected._num;
 
-        int _num = Random.Range(0, 88 + nandu * 10);
+        int roll = Random.Range(0, 88 + nandu * 10);
 
         //我胜利了
-        if (num + 50 >= _num)
+        if (diff + 50 >= roll)
         {
             #region
             //地方兵力减少
@@ -981,10 +981,10 @@ public class GameManager : MonoBehaviour
     {
         // The roll picks 0-1 armor (40%), 2-3 weapon (40%) or 4 both (20%). Each level gained adds
         // 3 strength, and a slot already at 10 gains nothing.
-        int _num = Random.Range(0, 5);
+        int roll = Random.Range(0, 5);
 
         //铠甲
-        if (_num < 2)
+        if (roll < 2)
         {
             if (setHero.jia > 9)
             {
@@ -1024,7 +1024,7 @@ public class GameManager : MonoBehaviour
 
             return;
         }
-        else if (_num < 4)
+        else if (roll < 4)
         {
             if (setHero.wuqi > 9)
             {
@@ -1244,13 +1244,13 @@ public class GameManager : MonoBehaviour
             return;
         }
 
-        int _num = (yearnum - 184) / 8 + Random.Range(1, 4);
+        int count = (yearnum - 184) / 8 + Random.Range(1, 4);
 
-        for (int i = 0; i < _num; i++)
+        for (int i = 0; i < count; i++)
         {
-            // Reassigned on every pass, so only the last draw stands: _num * 500 plus up to 199
+            // Reassigned on every pass, so only the last draw stands: count * 500 plus up to 199
             // per year past 184.
-            thatArmyNum = _num * 500 + (yearnum - 184) * Random.Range(0, 200);
+            thatArmyNum = count * 500 + (yearnum - 184) * Random.Range(0, 200);
 
             thstArmyText.text = "敌军人数： " + thatArmyNum;
 
@@ -1383,25 +1383,25 @@ public class GameManager : MonoBehaviour
     {
         if (setHero.HeroName.text == PlayerPrefs.GetString("YourName"))
         {
-            int _num = yearnum - 184;
+            int years = yearnum - 184;
 
             endpanel.SetActive(true);
 
-            counttext.text = "存活" + _num + "年   击败数： " + kill;
+            counttext.text = "存活" + years + "年   击败数： " + kill;
 
-            if (_num < 10)
+            if (years < 10)
             {
                 chijitext.text = "弱鸡，这才多久你就挂啦";
             }
-            else if (_num < 20)
+            else if (years < 20)
             {
                 chijitext.text = "加了个油吧，少年";
             }
-            else if (_num < 30)
+            else if (years < 30)
             {
                 chijitext.text = "已经很厉害了，别气馁";
             }
-            else if (_num < 40)
+            else if (years < 40)
             {
                 chijitext.text = "能坚持这么久，真是佩服你了";
             }
@@ -1417,25 +1417,25 @@ public class GameManager : MonoBehaviour
     {
         // Troop-loss ending. Survival is counted in years since 184, and the same thresholds as
         // the other overload pick the message.
-        int _num = yearnum - 184;
+        int years = yearnum - 184;
 
         endpanel.SetActive(true);
 
-        counttext.text = "存活" + _num + "年   击败数： " + kill;
+        counttext.text = "存活" + years + "年   击败数： " + kill;
 
-        if (_num < 10)
+        if (years < 10)
         {
             chijitext.text = "弱鸡，这才多久你就挂啦";
         }
-        else if (_num < 20)
+        else if (years < 20)
         {
             chijitext.text = "加了个油吧，少年";
         }
-        else if (_num < 30)
+        else if (years < 30)
         {
             chijitext.text = "已经很厉害了，别气馁";
         }
-        else if (_num < 40)
+        else if (years < 40)
         {
             chijitext.text = "能坚持这么久，真是佩服你了";
         }
