@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
 
     public bool canSelected = true;
 
-    //政策选项，默认为征兵
+    //政策选项，默认为招募
     public int zhengce = 1;
 
     public Sprite howtoplay02;
@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
     //英雄预设体
     public GameObject heroPrefab;
 
-    //政策选项，0征兵，1政兵，2精炼；
+    //政策选项，0招募，1征兵，2精炼；
     public RectTransform[] buttons;
 
     //我方英雄位置
