@@ -302,8 +302,6 @@ public class GameManager : MonoBehaviour
         ChoseWin();
 
         KissArmy();
-
-        yield break;
     }
 
     public string wujiangString()
